@@ -1,0 +1,26 @@
+using UnityEngine;
+
+public class More_games : MonoBehaviour {
+	
+	
+	// Use this for initialization
+	void Start () {
+	
+	}
+	
+	// Update is called once per frame
+	void Update () {
+		
+		// Exactly one touch is needed; this fires on every frame the touch stays over the button.
+		if(Input.touchCount == 1)
+		{
+			Ray ray = Camera.main.ScreenPointToRay(Input.GetTouch(0).position);
+			RaycastHit2D hit = Physics2D.GetRayIntersection(ray, Mathf.Infinity);
+			
+			if(hit.transform == transform)
+			{
+				Application.OpenURL("http://www.moregames.example");
+			}
+		}
+	}
+}

@@ -1,0 +1,33 @@
+using UnityEngine;
+
+public class MotorEngine : MonoBehaviour {
+
+	
+	private AudioSource ass;
+	
+	public float pitch = 2.0F;
+	
+	public float pitchFactor = 0.05f;
+	
+	void OnEnable()
+	{
+		ass = transform.GetComponent<AudioSource>();
+	}
+
+	void Update()
+	{
+		// Only the player's car drives the engine sound; AI cars stay silent.
+		if(!transform.GetChild(0).GetComponent<Car>().isAi){
+			if (ass.isPlaying)
+			{
+				
+				// Pitch runs from 1 at rest to 2 at maxVelocity, e.g. half speed gives 1.5.
+				ass.pitch = 1.0f + Mathf.Abs( transform.GetChild(0).GetComponent<Car>().velocity ) / transform.GetChild(0).GetComponent<Car>().maxVelocity;
+
+			}else
+			{
+				ass.Play();
+			}
+		}
+	}
+}
