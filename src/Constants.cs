@@ -131,7 +131,7 @@ public class Constants : MonoBehaviour
 		musicVolume= PlayerPrefs.GetFloat("musicVolume", 0.5f);
 		soundsVolume= PlayerPrefs.GetFloat("soundVolume", 1.0f);
 
-		// Going through the setters applies the volumes to the AudioSources, clamps them to 1 and
+		// Going through the setters applies the volumes to the AudioSources, clamps them to 0..1 and
 		// writes them back to PlayerPrefs.
 		SetMusicVolume(musicVolume);
 		SetSoundsVolume(soundsVolume);
@@ -156,7 +156,7 @@ public class Constants : MonoBehaviour
 		{
 			System.Random rnd=new System.Random();
 			rnd.Next(0,arrayOfPlayersNames.Length-1);
-			PlayerPrefs.SetString("players_name",arrayOfPlayersNames[rnd.Next(0,arrayOfPlayersNames.Length-1)]);
+			PlayerPrefs.SetString("players_name",arrayOfPlayersNames[rnd.Next(0,arrayOfPlayersNames.Length)]);
 		}
 		
 		//fill tables with uncompleted achievements
@@ -530,11 +530,11 @@ public class Constants : MonoBehaviour
 	//set music volume
 	public void SetMusicVolume(float volume)
 	{
-			// Only the upper bound is clamped. The value is applied only to the sources in the
-			// music list.
+			// The value is clamped to 0..1 and applied only to the sources in the music list.
 			musicVolume=volume;
 			
 			if(musicVolume>1.0f) musicVolume=1.0f;
+			if(musicVolume<0.0f) musicVolume=0.0f;
 			
 			foreach(AudioSource a in music)
 			{
@@ -550,6 +550,7 @@ public class Constants : MonoBehaviour
 	{
 		soundsVolume=volume;
 		if(soundsVolume>1.0f)soundsVolume=1.0f;
+		if(soundsVolume<0.0f)soundsVolume=0.0f;
 		
 		
 		

@@ -168,8 +168,8 @@ public class SettingsScript : MonoBehaviour {
 	{
 		mvolume = PlayerPrefs.GetFloat ("musicVolume");
 		// Volume is scaled to a pointer slot from 0 to 10, e.g. 0.46 gives Round(4.6) = 5. The
-		// result is clamped above at 10 but not below, so a negative stored volume would index
-		// before the start of positionsMusic.
+		// result is clamped above at 10; the volume setters keep the stored volume from going below
+		// 0.
 		int numberOfLines = (int)Mathf.Round (10 * mvolume);
 		if (numberOfLines>10) numberOfLines=10;
 		// positionsMusic needs at least 11 entries, one for each slot from 0 to 10.
@@ -379,8 +379,8 @@ public class TextMeshMultiline : MonoBehaviour {
 	/// <summary>
 	/// Breaks at the last space seen before the first space past index lineSize, then wraps the
 	/// rest recursively. With lineSize 3, "aa bb cc" becomes "aa\nbb cc". A word longer than
-	/// lineSize stays on its own line. If the only space past the limit is the first space seen,
-	/// spaceToNewLine is still 0, so the break goes at index 0 and the first character is dropped.
+	/// lineSize stays on its own line: with no earlier space, the break goes at the first space past
+	/// the limit.
 	/// </summary>
 	string FixLines(string line , int lineSize)
 	{
@@ -391,6 +391,7 @@ public class TextMeshMultiline : MonoBehaviour {
 			{
 				if (i>lineSize)
 				{
+					if (spaceToNewLine == 0) spaceToNewLine = i;
 					i = spaceToNewLine;
 					line = line.Substring(0, i) + "\n" + FixLines(line.Remove(0,i + 1),lineSize);
 					return line;

@@ -11,7 +11,7 @@ public class HitEnemyMissionControler : MonoBehaviour{
 	public int missionObjectivesCount = 1;
 
 	void Start () {
-		if(lvl == Constants.currentLevel){
+		if(lvl == Constants.currentPlayingLevel){
 			mission.maxprogress = missionObjectivesCount;
 			mission.progress = 0;
 		}
@@ -21,7 +21,7 @@ public class HitEnemyMissionControler : MonoBehaviour{
 
 	void OnTriggerEnter2D(Collider2D other){
 		// Trigger callbacks still reach disabled scripts, so the level is checked again here.
-		if(other.transform.GetComponent<Car>() && lvl == Constants.currentLevel)
+		if(other.transform.GetComponent<Car>() && lvl == Constants.currentPlayingLevel)
 		{
 			mission.progress++;
 		}

@@ -64,7 +64,7 @@ public class MissionObject : MonoBehaviour {
 			if(!increasedTwisters && PlayerPrefs.GetInt("isMissionTwoDone" + Constants.currentPlayingLevel) == 0)
 			{
 				Constants.numberOfTwisters = Constants.numberOfTwisters + 1;
-				PlayerPrefs.SetInt("twisters",Constants.numberOfTwisters);
+				SecurePlayerPrefs.SetInt("twisters",Constants.numberOfTwisters);
 				increasedTwisters = true;
 				
 				PlayerPrefs.SetInt("isMissionTwoDone" + Constants.currentPlayingLevel,1);

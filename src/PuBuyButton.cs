@@ -46,12 +46,11 @@ public class PuBuyButton : MonoBehaviour {
 			ButtonBuyDefaultPressed();
 			ps.SetCount(1);
 
-			// Only these four counts are written here; the Magneto count is not saved by this
-			// method.
 			PlayerPrefs.SetInt("bombNumb", Bomb.count);
 			PlayerPrefs.SetInt("missleNumb", Missle.count);
 			PlayerPrefs.SetInt("oilNumb", Oil.count);
 			PlayerPrefs.SetInt("nitroNumb", Nitro.count);
+			PlayerPrefs.SetInt("magnetoNumb", Magneto.count);
 
 			IncreaseAchievements(ps.poIndex);
 			// Coins are taken after the count rises, so CheckState below sees the new balance.

@@ -115,8 +115,8 @@ public class SelectCar : MonoBehaviour
 		cars[CarSelection.carNumb].GetChild(0).GetComponent<PositioningScript>().enabled = true;
 		// The player's car sits at z 40. Reset moves it back to 47.
 		cars[CarSelection.carNumb].localPosition = new Vector3(cars[CarSelection.carNumb].localPosition.x, cars[CarSelection.carNumb].localPosition.y, 40f);
-		cars[CarSelection.carNumb].GetChild(0).GetComponent<Car>().SetControl(sdir: false, hdisable: false);
-		cars[CarSelection.carNumb].GetChild(0).GetComponent<Car>().SetControl(sdir: false, hdisable: true);
+		cars[CarSelection.carNumb].GetChild(0).GetComponent<Car>().SetControl(clicked: false, leftOrRight: false);
+		cars[CarSelection.carNumb].GetChild(0).GetComponent<Car>().SetControl(clicked: false, leftOrRight: true);
 		// Four distinct cars other than the player's are deactivated. There must be at least four
 		// such active cars, or the search loop never ends.
 		int num = Random.Range(0, cars.Length);
