@@ -4,24 +4,27 @@ using System.Text;
 
 /// <summary>
 /// AES with a key derived from the password (PBKDF2, a new salt each time). The text is base64 of
-/// salt, IV and cipher text.
+/// salt, IV, cipher text and an HMAC of those, so a text changed by hand does not decrypt.
 /// </summary>
 public class AesEncryption : IEncryption
 {
 	const int saltSize = 16;
 	const int iterations = 1000;
+	const int macSize = 32;
 
 	public string Encrypt(string plainText, string password)
 	{
 		byte[] salt = RandomNumberGenerator.GetBytes(saltSize);
+		byte[] keys = DeriveKey(password, salt);
 		using (Aes aes = Aes.Create())
 		{
-			aes.Key = DeriveKey(password, salt);
+			aes.Key = keys.AsSpan(0, 32).ToArray();
 			byte[] cipher = aes.EncryptCbc(Encoding.UTF8.GetBytes(plainText), aes.IV);
-			byte[] all = new byte[saltSize + aes.IV.Length + cipher.Length];
+			byte[] all = new byte[saltSize + aes.IV.Length + cipher.Length + macSize];
 			salt.CopyTo(all, 0);
 			aes.IV.CopyTo(all, saltSize);
 			cipher.CopyTo(all, saltSize + aes.IV.Length);
+			HMACSHA256.HashData(keys.AsSpan(32), all.AsSpan(0, all.Length - macSize)).CopyTo(all, all.Length - macSize);
 			return Convert.ToBase64String(all);
 		}
 	}
@@ -35,9 +38,12 @@ public class AesEncryption : IEncryption
 			using (Aes aes = Aes.Create())
 			{
 				int ivSize = aes.BlockSize / 8;
-				if (all.Length <= saltSize + ivSize) return false;
-				aes.Key = DeriveKey(password, all.AsSpan(0, saltSize).ToArray());
-				plainText = Encoding.UTF8.GetString(aes.DecryptCbc(all.AsSpan(saltSize + ivSize), all.AsSpan(saltSize, ivSize)));
+				if (all.Length <= saltSize + ivSize + macSize) return false;
+				byte[] keys = DeriveKey(password, all.AsSpan(0, saltSize).ToArray());
+				int end = all.Length - macSize;
+				if (!CryptographicOperations.FixedTimeEquals(HMACSHA256.HashData(keys.AsSpan(32), all.AsSpan(0, end)), all.AsSpan(end))) return false;
+				aes.Key = keys.AsSpan(0, 32).ToArray();
+				plainText = Encoding.UTF8.GetString(aes.DecryptCbc(all.AsSpan(saltSize + ivSize, end - saltSize - ivSize), all.AsSpan(saltSize, ivSize)));
 				return true;
 			}
 		}
@@ -53,6 +59,7 @@ public class AesEncryption : IEncryption
 
 	static byte[] DeriveKey(string password, byte[] salt)
 	{
-		return Rfc2898DeriveBytes.Pbkdf2(password, salt, iterations, HashAlgorithmName.SHA256, 32);
+		// The first 32 bytes are the AES key, the last 32 the HMAC key.
+		return Rfc2898DeriveBytes.Pbkdf2(password, salt, iterations, HashAlgorithmName.SHA256, 64);
 	}
 }
