@@ -90,8 +90,7 @@ namespace UnityEngine
 				string bare = rel.Substring(0, rel.Length - Path.GetExtension(rel).Length);
 				if (bare == path || rel == path)
 				{
-					byte[] bytes = File.ReadAllBytes(file);
-					return new TextAsset { name = Path.GetFileName(bare), bytes = bytes, text = Encoding.UTF8.GetString(bytes) };
+					return new TextAsset { name = Path.GetFileName(bare), text = File.ReadAllText(file) };
 				}
 			}
 			return null;
@@ -119,7 +118,7 @@ namespace UnityEngine
 			}
 		}
 
-		static string File_ { get { return Path.Combine(Application.persistentDataPath, "prefs"); } }
+		static string PrefsFile { get { return Path.Combine(Application.persistentDataPath, "prefs"); } }
 
 		public static int GetInt(string key, int defaultValue = 0) { object v; return Values.TryGetValue(key, out v) && v is int ? (int)v : defaultValue; }
 		public static float GetFloat(string key, float defaultValue = 0) { object v; return Values.TryGetValue(key, out v) && v is float ? (float)v : defaultValue; }
@@ -135,14 +134,14 @@ namespace UnityEngine
 			var lines = Values.Select(p => (p.Value is int ? "i" : p.Value is float ? "f" : "s") + "\t" + Escape(p.Key) + "\t"
 				+ Escape(Convert.ToString(p.Value, CultureInfo.InvariantCulture)));
 			Directory.CreateDirectory(Application.persistentDataPath);
-			File.WriteAllLines(File_, lines);
+			File.WriteAllLines(PrefsFile, lines);
 		}
 
 		static Dictionary<string, object> Read()
 		{
 			var read = new Dictionary<string, object>();
-			if (!File.Exists(File_)) return read;
-			foreach (string line in File.ReadAllLines(File_))
+			if (!File.Exists(PrefsFile)) return read;
+			foreach (string line in File.ReadAllLines(PrefsFile))
 			{
 				string[] parts = line.Split('\t');
 				if (parts.Length != 3) continue;

@@ -133,7 +133,6 @@ namespace UnityEngine
 		internal MonoBehaviour owner;
 		internal object waitingFor;
 		internal int steppedFrame;
-		internal bool done;
 	}
 
 	public class MonoBehaviour : Behaviour
@@ -247,7 +246,6 @@ namespace UnityEngine
 				co.waitingFor = top.Current;
 				return;
 			}
-			co.done = true;
 			coroutines.Remove(co);
 		}
 	}

@@ -15,10 +15,10 @@ namespace UnityEngine
 		public Vector2 offset;
 
 		internal bool Live { get { return enabled && !destroyed && gameObject.activeInHierarchy; } }
-		internal Vector2 Min { get { return Center - Half; } }
-		internal Vector2 Max { get { return Center + Half; } }
-		Vector2 Center { get { return (Vector2)transform.position + offset; } }
-		Vector2 Half { get { Vector3 s = transform.lossyScale; return new Vector2(Math.Abs(size.x * s.x), Math.Abs(size.y * s.y)) / 2; } }
+		internal Vector2 Min { get { return (Vector2)transform.position + offset - Half(transform, size); } }
+		internal Vector2 Max { get { return (Vector2)transform.position + offset + Half(transform, size); } }
+
+		internal static Vector2 Half(Transform t, Vector2 size) { Vector3 s = t.lossyScale; return new Vector2(Math.Abs(size.x * s.x), Math.Abs(size.y * s.y)) / 2; }
 
 		internal bool Contains(Vector2 p) { return p.x >= Min.x && p.x <= Max.x && p.y >= Min.y && p.y <= Max.y; }
 		internal bool Overlaps(Collider2D o) { return Min.x <= o.Max.x && o.Min.x <= Max.x && Min.y <= o.Max.y && o.Min.y <= Max.y; }
@@ -36,9 +36,8 @@ namespace UnityEngine
 
 		internal bool Contains(Vector2 p)
 		{
-			Vector3 s = transform.lossyScale;
-			Vector2 c = (Vector2)transform.position + offset;
-			return Math.Abs(p.x - c.x) <= Math.Abs(size.x * s.x) / 2 && Math.Abs(p.y - c.y) <= Math.Abs(size.y * s.y) / 2;
+			Vector2 d = p - ((Vector2)transform.position + offset), half = Collider2D.Half(transform, size);
+			return Math.Abs(d.x) <= half.x && Math.Abs(d.y) <= half.y;
 		}
 	}
 

@@ -16,11 +16,9 @@ namespace UnityEngine
 
 		public WWW(string url)
 		{
-			this.url = url;
 			task = Task.Run(() => Get(url));
 		}
 
-		public string url { get; private set; }
 		public bool isDone { get { return task.IsCompleted; } }
 		/// <summary>Null on success.</summary>
 		public string error { get { return isDone ? failure : null; } }
