@@ -30,6 +30,7 @@ public class ClearData : MonoBehaviour {
 		// Static fields survive a scene reload, so they are cleared by hand before reloading.
 		Constants.currentLevel = 0;
 		OpenScreensAfterRestart.openScreens = 0;
+		ButtonMove.movement = new Vector3(-12, 0, 0);
 
 		Application.LoadLevel(Application.loadedLevel);
 	}

@@ -142,19 +142,27 @@ public class SettingsScript : MonoBehaviour {
 			RaycastHit2D hit = Physics2D.GetRayIntersection(ray, Mathf.Infinity);
 		
 			if (hit.transform == btnIncreaseSound.transform) {
-				
+				c.IncreaseSoundVolume();
+				SetSoundPointerPosition();
+				soundPositions.SetButtonsOnScreen();
 			}
 				
 			if (hit.transform == btnDecreaseSound.transform) {
-				
+				c.DecreaseSoundVolume();
+				SetSoundPointerPosition();
+				soundPositions.SetButtonsOnScreen();
 			}
 			
 			if (hit.transform == btnIncreaseMusic.transform) {
-				
+				c.IncreaseMusicVolume();
+				SetMusicPointerPosition();
+				musicPositions.SetButtonsOnScreen();
 			}
 				
 				if (hit.transform == btnDecreaseMusic.transform) {
-				
+				c.DecreaseMusicVolume();
+				SetMusicPointerPosition();
+				musicPositions.SetButtonsOnScreen();
 			}
 			
 			

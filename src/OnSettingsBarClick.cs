@@ -31,6 +31,8 @@ public class OnSettingsBarClick : MonoBehaviour {
 	}
 	
 	void OnMouseDown() {
+		// A new press always applies its mark, even the one applied last.
+		value = -1;
 		CheckHit();
 		
 		keyDown = true;
@@ -59,7 +61,7 @@ public class OnSettingsBarClick : MonoBehaviour {
 			// maps to zero volume, e.g. index 4 gives (4-1)*0.1 = 0.3.
 			x = posDefault.IndexOf(pos[0]);
 			
-			// Volume and pointer are only updated when the nearest slot changes.
+			// While dragging, volume and pointer are only updated when the nearest slot changes.
 			if(x != value) {
 				if(soundOrMusic){
 					ss.c.SetSoundsVolume((posDefault.IndexOf(pos[0])-1)*0.1f);
@@ -74,7 +76,7 @@ public class OnSettingsBarClick : MonoBehaviour {
 		}
 	}
 	
-	void SetButtonsOnScreen(){
+	public void SetButtonsOnScreen(){
 		float vm = PlayerPrefs.GetFloat("musicVolume");
 		// Rounding to tenths treats a saved volume below 0.05 as off.
 		int vmi = (int)(Mathf.Round(vm * 10f));

@@ -74,12 +74,14 @@ public class Upgrade : MonoBehaviour
 	}
 
 	/// <summary>
-	/// The default button while the coins cover the price, else the disabled one.
+	/// No button at the stat's maximum; else the default button while the coins cover the price,
+	/// else the disabled one.
 	/// </summary>
 	public void CheckState()
 	{
-		btnDefault.SetActive(Constants.coins >= price);
+		bool canUpgrade = !IsAtMaximum();
+		btnDefault.SetActive(canUpgrade && Constants.coins >= price);
 		btnPressed.SetActive(false);
-		btnDisabled.SetActive(Constants.coins < price);
+		btnDisabled.SetActive(canUpgrade && Constants.coins < price);
 	}
 }

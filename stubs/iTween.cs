@@ -26,6 +26,13 @@ public class iTween : MonoBehaviour
 
 	static void Put(GameObject target, Vector3 from, Vector3 to, float time, bool scales)
 	{
+		// A new move replaces the move running on the object, and a new scale a running scale.
+		foreach (iTween running in target.GetComponents<iTween>())
+		{
+			if (running.scales != scales) continue;
+			running.enabled = false;
+			Destroy(running);
+		}
 		iTween tween = target.AddComponent<iTween>();
 		tween.from = from;
 		tween.to = to;

@@ -89,6 +89,8 @@ public class GarageTests : GameTest
 		Player.Click(turn.gameObject);
 		Assert.Equal(560, Constants.coins);
 		Assert.False(turn.btnDefault.activeSelf || turn.btnPressed.activeSelf || turn.btnDisabled.activeSelf);
+		Player.Click(g.save);
+		Assert.False(turn.btnDefault.activeSelf || turn.btnDisabled.activeSelf);
 
 		Player.Click(turn.gameObject);
 		Assert.True(g.max.activeSelf);
@@ -189,10 +191,9 @@ public class GarageTests : GameTest
 		Assert.True(At(g.pointer, g.spots[4]));
 		Assert.Equal("To buy powerups\nclick on this button", g.tipRight.text);
 
+		// A pick within half a second moves the pointer on from ShowPowerups' slower move.
 		Player.Click(g.showPu);
-		Player.Frame(110);
-		Assert.True(At(g.pointer, g.spots[5]));
-
+		Player.Frame(20);
 		Player.Click(g.picks[2].gameObject);
 		Player.Frame(80);
 		Assert.True(At(g.pointer, g.spots[6]));

@@ -47,7 +47,10 @@ public class SettingsTests : GameTest
 			open = Switch(Button(menu, -6, 4), set, menu);
 			ShowHideButton back = Switch(Button(set, -6, 3), menu, set);
 			back.backButton = true;
-			s.btnIncreaseSound = s.btnDecreaseSound = s.btnIncreaseMusic = s.btnDecreaseMusic = back.gameObject;
+			s.btnDecreaseSound = Button(set, -4, 1);
+			s.btnIncreaseSound = Button(set, 4, 1);
+			s.btnDecreaseMusic = Button(set, -4, -1);
+			s.btnIncreaseMusic = Button(set, 4, -1);
 			s.btnSoundOn = Button(set, 6, 1);
 			s.btnSoundOff = Button(set, 6, 1);
 			s.btnMusicOn = Button(set, 6, -1);
@@ -178,19 +181,27 @@ public class SettingsTests : GameTest
 		Mouse(s.positionsMusic[10], false);
 		Assert.Equal(1f, s.c.music[0].volume);
 		AtMark(s.pinMusicPointer, s.positionsMusic, 10);
+		// A new press on the mark applied last applies it again after a mute.
+		Player.Click(s.btnMusicOn);
+		Mouse(s.positionsMusic[10], true);
+		Assert.Equal(1f, s.c.music[0].volume);
 	}
 
 	[Fact]
-	public void VolumeStepsAndSetAllSounds()
+	public void StepButtonsMoveTheVolumesAndSetAllSounds()
 	{
 		var (open, s, _, _) = Level();
-		s.c.IncreaseSoundVolume();
-		s.c.DecreaseSoundVolume();
-		s.c.IncreaseMusicVolume();
+		Open(open);
+		Player.Click(s.btnIncreaseSound);
+		Player.Click(s.btnDecreaseSound);
+		Player.Click(s.btnIncreaseMusic);
 		Assert.Equal(0.9, open.audio.volume, 3);
 		Assert.Equal(0.6, s.c.music[0].volume, 3);
-		s.c.DecreaseMusicVolume();
-		Assert.Equal(0.5, PlayerPrefs.GetFloat("musicVolume"), 3);
+		AtMark(s.pinMusicPointer, s.positionsMusic, 6);
+		for (int i = 0; i < 6; i++) Player.Click(s.btnDecreaseMusic);
+		Assert.Equal(0, PlayerPrefs.GetFloat("musicVolume"), 3);
+		Assert.True(s.btnMusicOff.activeSelf);
+		AtMark(s.pinMusicPointer, s.positionsMusic, 0);
 		s.c.SetAllSounds(0.2f);
 		Assert.Equal(0.2f, s.c.music[0].volume);
 		Assert.Equal(0.2f, open.audio.volume);
@@ -236,6 +247,7 @@ public class SettingsTests : GameTest
 		Constants.coins = 700;
 		Constants.currentLevel = 4;
 		OpenScreensAfterRestart.openScreens = 2;
+		ButtonMove.movement = new Vector3(12, 0, 0);
 		Player.Click(reset.gameObject);
 		Assert.Equal("All your game data will be deleted\npermamently. Proceed?", reset.txtQuestion.text);
 		Assert.Equal(700, Constants.coins);
@@ -244,6 +256,7 @@ public class SettingsTests : GameTest
 		Assert.Equal(120, Constants.coins);
 		Assert.Equal(0, Constants.currentLevel);
 		Assert.Equal(0, OpenScreensAfterRestart.openScreens);
+		Assert.Equal(-12, ButtonMove.movement.x);
 	}
 
 	[Fact]
