@@ -70,6 +70,11 @@ public class ButtonYesLoginToFacebook : MonoBehaviour {
 	
 	private void CallbackFacebookGetLeaderboard(FBResult result)
 	{
+		if (result.Error != null)
+		{
+			Debug.Log("Error:" + result.Error);
+			return;
+		}
 		facebookLeaderboardData = result.Text;
 		ShowFacebookLeaderboard(result.Text);
 	}
@@ -79,33 +84,37 @@ public class ButtonYesLoginToFacebook : MonoBehaviour {
 		JSONObject x = new JSONObject(tmpString);
 		var data = x[0];		
 		
-		Users tmpUserComponent = tmpGameObject.GetComponent<Users>();
-		tmpUserComponent.username = data[0]["user"]["name"].ToString().Replace("\"", string.Empty);
-		tmpUserComponent.score = System.Convert.ToInt32(data[0]["score"].ToString().Replace("\"", string.Empty));
-		tmpUserComponent.position = 1;
-		
-		if (data.Count > 1)
+		// With no scores yet, the list opens with nothing filled in.
+		if (data.Count > 0)
 		{
-			int howMuchFriendsIsInLeaderBoard = 1;
-			if (data.Count > 5)
+			Users tmpUserComponent = tmpGameObject.GetComponent<Users>();
+			tmpUserComponent.username = data[0]["user"]["name"].ToString().Replace("\"", string.Empty);
+			tmpUserComponent.score = System.Convert.ToInt32(data[0]["score"].ToString().Replace("\"", string.Empty));
+			tmpUserComponent.position = 1;
+		
+			if (data.Count > 1)
 			{
-				howMuchFriendsIsInLeaderBoard = 5;
-			}
-			else
-			{
-				howMuchFriendsIsInLeaderBoard = data.Count;
-			}
+				int howMuchFriendsIsInLeaderBoard = 1;
+				if (data.Count > 5)
+				{
+					howMuchFriendsIsInLeaderBoard = 5;
+				}
+				else
+				{
+					howMuchFriendsIsInLeaderBoard = data.Count;
+				}
 				
-			for (int i = 1; i < howMuchFriendsIsInLeaderBoard; i++)
-			{					
-				GameObject tmpGameObject2 = Instantiate(tmpGameObject, tmpGameObject.transform.position + Vector3.down*i*0.8f, tmpGameObject.transform.rotation) as GameObject;			
-				tmpGameObject2.transform.parent = tmpGameObject.transform.parent;
+				for (int i = 1; i < howMuchFriendsIsInLeaderBoard; i++)
+				{					
+					GameObject tmpGameObject2 = Instantiate(tmpGameObject, tmpGameObject.transform.position + Vector3.down*i*0.8f, tmpGameObject.transform.rotation) as GameObject;			
+					tmpGameObject2.transform.parent = tmpGameObject.transform.parent;
 				
-				tmpUserComponent = tmpGameObject2.GetComponent<Users>();
-				tmpUserComponent.username = data[i]["user"]["name"].ToString().Replace("\"", string.Empty);
-				tmpUserComponent.score = System.Convert.ToInt32(data[i]["score"].ToString().Replace("\"", string.Empty));
-				tmpUserComponent.position = (i+1);
-				tmpGameObject2.SetActive(true);
+					tmpUserComponent = tmpGameObject2.GetComponent<Users>();
+					tmpUserComponent.username = data[i]["user"]["name"].ToString().Replace("\"", string.Empty);
+					tmpUserComponent.score = System.Convert.ToInt32(data[i]["score"].ToString().Replace("\"", string.Empty));
+					tmpUserComponent.position = (i+1);
+					tmpGameObject2.SetActive(true);
+				}
 			}
 		}
 			

@@ -156,10 +156,11 @@ public class CarSelection : MonoBehaviour {
 			imgGreenLock.SetActive(false);
 		}		
 		
+		// Only the selected tile, whose point totals DrawStats keeps, sets the buttons. A stat
+		// already at its cap loses its upgrade buttons.
+		if(defaultSelectedCar)
 			foreach(Upgrade up in transform.root.GetComponentsInChildren<Upgrade>())
 			{
-				// Uses the point totals from the latest DrawStats. A stat already at its cap loses
-				// its upgrade buttons.
 				if(GetStat(up.startIndex) == maxCarStats[up.startIndex-1])
 				{
 					up.RemoveAllButtons();

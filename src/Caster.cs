@@ -77,7 +77,7 @@ public class Caster : MonoBehaviour {
 						// Construct a ray from the current touch coordinates
 						var ray = Camera.main.ScreenPointToRay(touch.position);
 						RaycastHit2D hit=Physics2D.GetRayIntersection(ray, Mathf.Infinity);
-						if (hit.transform == transform)
+						if (hit.transform == transform && touch.phase == TouchPhase.Began)
 						{
 							OnClick();
 							cdtimer=0;

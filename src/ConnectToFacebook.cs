@@ -57,6 +57,11 @@ public class ConnectToFacebook : MonoBehaviour {
 			{
 				MouseUp();
 			}
+			else
+			{
+				transform.gameObject.renderer.enabled = true;
+				btnConnectToFacebookPressed.transform.renderer.enabled = false;
+			}
 		}
 		
 		

@@ -136,10 +136,8 @@ public class Constants : MonoBehaviour
 		SetMusicVolume(musicVolume);
 		SetSoundsVolume(soundsVolume);
 
-		// A stored zero for car 0 counts as "not seeded". The flags are then copied from each car
-		// prefab in scene order, so this runs again on every start while car 0's stored value is
-		// 0.
-		if(SecurePlayerPrefs.GetInt("isBilable0")==0)
+		// On the first start the flags are copied from each car prefab in scene order.
+		if(!PlayerPrefs.HasKey("isBilable0"))
 		{
 			for(int i=0;i<sc.cars.Length;i++)
 			{

@@ -125,9 +125,8 @@ public class ConvertTwistersSlider : MonoBehaviour {
 
 		if(changePosition)
 		{
-			// Index 0 is not repositioned here. OnEnable places the handle at its rest position
-			// instead.
-			if(pos.Count>index && index>0)
+			// With no twisters there is no stop; Update holds the handle at its rest position.
+			if(pos.Count>index && Constants.numberOfTwisters>0)
 			{
 				slider.position=pos[index];
 			}

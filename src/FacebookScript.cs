@@ -34,7 +34,8 @@ public class FacebookScript : MonoBehaviour {
 			Ray ray = Camera.main.ScreenPointToRay(Input.mousePosition);
 			RaycastHit2D hit = Physics2D.GetRayIntersection(ray, Mathf.Infinity);
 			
-			if (hit.transform == this.transform) {
+			// The saved flag is checked too: a press released off the button leaves it active.
+			if (hit.transform == this.transform && PlayerPrefs.GetInt("isFacebookLiked") == 0) {
 				
 				audio.Play();
 				Application.OpenURL("https://www.facebook.com/examplestudio");

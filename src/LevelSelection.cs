@@ -76,10 +76,8 @@ public class LevelSelection : MonoBehaviour {
 			chosenLevelID = Constants.currentLevel;
 		}
 
-		foreach(Transform level in levels){
-
-			level.GetComponent<LevelObject>().Set();
-		}
+		// Each button loads its own level, so a later button does not undo an earlier unlock.
+		levels[levelID].GetComponent<LevelObject>().Set();
 		
 		// Levels up to the saved "level" count as unlocked even when their own flag is 0.
 		if(levelID <= Constants.currentLevel)
@@ -102,7 +100,7 @@ public class LevelSelection : MonoBehaviour {
 		{
 			OnMouseDown();
 			// Selections past index 8 sit on the second page, so both containers shift 12 units
-			// left and ButtonMove's direction flips.
+			// left and ButtonMove's direction flips. OnDisable turns back to the first page.
 			if(chosenLevelID > 8){
 
 				levelC1.transform.position -= movement;
@@ -229,6 +227,12 @@ public class LevelSelection : MonoBehaviour {
 	void OnDisable()
 	{
 		Constants.dontPlay = true;
+		if(levelID == chosenLevelID && ButtonMove.movement.x > 0)
+		{
+			levelC1.transform.position += movement;
+			levelC2.transform.position += movement;
+			ButtonMove.movement *=-1;
+		}
 	}
 
 }//class

@@ -48,9 +48,8 @@ public class Missle : MonoBehaviour {
 			fireUptimer-=Time.deltaTime;
 			transform.position+=(owner.transform.up+owner.transform.right)*Time.deltaTime*speed/2f;
 		}
-		// Destroy(this) removes only this script; the object stays.
 		if(target == null)
-			Destroy(this);
+			Destroy(gameObject);
 		else if (Vector3.Distance(target.transform.position,transform.position)<Time.deltaTime*speed/2)
 			OnTriggerEnter2D(target.collider2D);
 	}

@@ -11,8 +11,8 @@ public class More_games : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		
-		// Exactly one touch is needed; this fires on every frame the touch stays over the button.
-		if(Input.touchCount == 1)
+		// Exactly one touch is needed, in the frame it begins.
+		if(Input.touchCount == 1 && Input.GetTouch(0).phase == TouchPhase.Began)
 		{
 			Ray ray = Camera.main.ScreenPointToRay(Input.GetTouch(0).position);
 			RaycastHit2D hit = Physics2D.GetRayIntersection(ray, Mathf.Infinity);

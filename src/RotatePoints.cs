@@ -49,7 +49,8 @@ public class RotatePoints : MonoBehaviour
 		zRot = 0f;
 		tmpRightFlip = 0;
 		tmpBackFlip = 0;
-		// Levels 10 and 15 need two full turns, 720 degrees, per counted flip.
+		// Levels 10 and 15 need two full turns, 720 degrees, per counted flip; the others one.
+		numberOfDegrees = 360;
 		if (Constants.currentPlayingLevel == 10 || Constants.currentPlayingLevel == 15)
 		{
 			numberOfDegrees = 720;

@@ -33,7 +33,7 @@ public class SelectCar : MonoBehaviour
 	{
 		for (int i = 0; i < cars.Length; i++)
 		{
-			for (int j = 0; j < cars[i].childCount; j++)
+			for (int j = 0; j < cars[i].GetChild(0).childCount; j++)
 			{
 				if ((bool)cars[i].GetChild(0).GetChild(j).GetComponent<Rigidbody2D>())
 				{
@@ -83,7 +83,7 @@ public class SelectCar : MonoBehaviour
 			cars[i].GetChild(0).collider2D.enabled = true;
 			cars[i].GetChild(0).GetComponent<Car>().enabled = true;
 			cars[i].GetChild(0).rigidbody2D.isKinematic = false;
-			for (int j = 0; j < cars[i].childCount; j++)
+			for (int j = 0; j < cars[i].GetChild(0).childCount; j++)
 			{
 				if ((bool)cars[i].GetChild(0).GetChild(j).GetComponent<Rigidbody2D>())
 				{

@@ -106,16 +106,21 @@ public class FacebookTests : GameTest, IDisposable
 		return c;
 	}
 
-	[Fact]
-	public void ConnectLogsInOnReleaseOverItAndThenStaysHidden()
+	static void PressAndReleaseAside(GameObject button)
 	{
-		ConnectToFacebook c = Connect();
-		Input.mousePosition = Camera.main.WorldToScreenPoint(c.transform.position);
+		Input.mousePosition = Camera.main.WorldToScreenPoint(button.transform.position);
 		Input.SetMouseButton(0, true);
 		Player.Frame();
 		Input.mousePosition = Vector3.zero;
 		Input.SetMouseButton(0, false);
 		Player.Frame();
+	}
+
+	[Fact]
+	public void ConnectLogsInOnReleaseOverItAndThenStaysHidden()
+	{
+		ConnectToFacebook c = Connect();
+		PressAndReleaseAside(c.gameObject);
 		Assert.False(c.fbObject.isLoggedIn());
 
 		Player.Click(c.gameObject);
@@ -130,6 +135,30 @@ public class FacebookTests : GameTest, IDisposable
 	public void YesLogsInAndListsUpToFiveFriendsScores()
 	{
 		string rows = string.Join(",", Enumerable.Range(1, 6).Select(i => "{\"user\":{\"name\":\"F" + i + "\"},\"score\":\"" + (70 - i) + "\"}"));
+		ButtonYesLoginToFacebook yes = Yes(rows);
+		Assert.True(yes.fbObject.isLoggedIn());
+		Assert.False(yes.questionContainer.activeSelf);
+		Users[] shown = UnityEngine.Object.FindObjectsOfType<Users>().OrderBy(r => r.position).ToArray();
+		Assert.Equal(5, shown.Length);
+		for (int i = 0; i < 5; i++)
+		{
+			Users r = shown[i];
+			Assert.Equal((i + 1) + " F" + (i + 1) + " " + (69 - i), r.txtPosition.text + " " + r.txtUsername.text + " " + r.txtScore.text);
+			Assert.Equal(3 - 0.8f * i, r.transform.position.y, 3);
+		}
+	}
+
+	[Fact]
+	public void YesWithNoScoresYetShowsTheList()
+	{
+		ButtonYesLoginToFacebook yes = Yes("");
+		Assert.True(yes.facebookList.activeSelf);
+		Assert.False(yes.questionContainer.activeSelf);
+	}
+
+	// Logs in through the Yes button, with these score rows served, and waits for the list.
+	ButtonYesLoginToFacebook Yes(string rows)
+	{
 		Serve(new Dictionary<string, string> { { "graph.facebook.com/YOUR_FACEBOOK_APP_ID/scores", "{\"data\":[" + rows + "]}" } });
 		ButtonYesLoginToFacebook yes = null;
 		Application.AddLevel("yes", () => {
@@ -151,16 +180,7 @@ public class FacebookTests : GameTest, IDisposable
 
 		Player.Click(yes.gameObject);
 		FramesUntil(() => yes.facebookList.activeSelf);
-		Assert.True(yes.fbObject.isLoggedIn());
-		Assert.False(yes.questionContainer.activeSelf);
-		Users[] shown = UnityEngine.Object.FindObjectsOfType<Users>().OrderBy(r => r.position).ToArray();
-		Assert.Equal(5, shown.Length);
-		for (int i = 0; i < 5; i++)
-		{
-			Users r = shown[i];
-			Assert.Equal((i + 1) + " F" + (i + 1) + " " + (69 - i), r.txtPosition.text + " " + r.txtUsername.text + " " + r.txtScore.text);
-			Assert.Equal(3 - 0.8f * i, r.transform.position.y, 3);
-		}
+		return yes;
 	}
 
 	static FacebookScript Like()
@@ -180,7 +200,8 @@ public class FacebookTests : GameTest, IDisposable
 	{
 		Constants.coins = 10;
 		FacebookScript like = Like();
-		Assert.Contains("OpenURL: https://www.facebook.com/examplestudio", Output(() => Player.Click(like.gameObject)));
+		Assert.Contains("OpenURL: https://www.facebook.com/examplestudio", Output(() => PressAndReleaseAside(like.gameObject)));
+		Player.Click(like.gameObject);
 		Assert.Equal(10 + Constants.facebookLikeAward, SecurePlayerPrefs.GetInt("coins"));
 		Assert.Equal(1, PlayerPrefs.GetInt("isFacebookLiked"));
 		Assert.False(like.gameObject.activeSelf);

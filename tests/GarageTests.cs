@@ -91,6 +91,9 @@ public class GarageTests : GameTest
 		Assert.False(turn.btnDefault.activeSelf || turn.btnPressed.activeSelf || turn.btnDisabled.activeSelf);
 		Player.Click(g.save);
 		Assert.False(turn.btnDefault.activeSelf || turn.btnDisabled.activeSelf);
+		g.root.SetActive(false);
+		g.root.SetActive(true);
+		Assert.False(turn.btnDefault.activeSelf);
 
 		Player.Click(turn.gameObject);
 		Assert.True(g.max.activeSelf);

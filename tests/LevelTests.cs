@@ -29,9 +29,17 @@ public class LevelTests : GameTest
 		Assert.Equal(12, s.buttons[0].levelC2.position.x);
 		Player.Click(s.page);
 		Assert.Equal(0, s.buttons[0].levelC2.position.x);
+		// Opened again, it stays on the second page and the page button still turns back.
+		s.levelScreen.SetActive(false);
+		s.levelScreen.SetActive(true);
+		Assert.Equal(0, s.buttons[0].levelC2.position.x);
+		Player.Click(s.page);
+		Assert.Equal(12, s.buttons[0].levelC2.position.x);
 
+		// Reached through the saved level, level 3 can be played.
 		Player.Click(s.buttons[3].gameObject);
 		Assert.Equal("50 s", s.texts[1].text);
+		Assert.True(s.go.activeSelf);
 		Assert.True(s.buttons[3].btnLevelActive.activeSelf);
 		Assert.False(s.buttons[9].btnLevelActive.activeSelf);
 		Assert.True(s.buttons[3].audio.isPlaying);
@@ -56,8 +64,12 @@ public class LevelTests : GameTest
 	[Fact]
 	public void TheRaceGivesTheChosenCarToThePlayerAndLeavingHandsItBack()
 	{
-		RaceScene s = RaceScene.Race(2, 1);
+		RaceScene s = RaceScene.Load(1, 2, 1);
 		Car car = s.Mine;
+		// The garage leaves the wheels still.
+		car.frontWheel.rigidbody2D.isKinematic = true;
+		Player.Frame(52);
+		Assert.False(car.frontWheel.rigidbody2D.isKinematic);
 		Assert.Equal(9, car.gameObject.layer);
 		Assert.NotNull(car.GetComponent<Score>());
 		Assert.Null(car.GetComponent<EnemyAI>());

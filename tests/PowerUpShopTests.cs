@@ -114,6 +114,15 @@ public class PowerUpShopTests : GameTest
 		Assert.True(g.buys[0].btnDefault.renderer.enabled);
 		Assert.False(g.buys[0].btnDisabledReleased.activeSelf);
 
+		// A button of negative price steps back to the first stop.
+		ConvertTwister convert = g.convert.GetComponent<ConvertTwister>();
+		Player.Click(g.convert);
+		convert.price = -1;
+		Player.Click(g.convert);
+		Assert.Equal(g.slider.pos[0], g.slider.slider.position);
+		Assert.Equal("500", g.slider.txtNumberOfCoins.text);
+		convert.price = 1;
+
 		// The last twister goes; then the handle stays at rest, whatever is dragged.
 		Player.Click(g.convert);
 		Player.Click(g.save);

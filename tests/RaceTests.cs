@@ -100,13 +100,17 @@ public class RaceTests : GameTest
 	{
 		RaceScene s = RaceScene.Race();
 		Player.Frame(50);
-		Player.Click(s.casters[3].gameObject);
+		// A finger kept on the button uses one.
+		Input.SetTouches(Camera.main.WorldToScreenPoint(s.casters[3].transform.position));
+		Player.Frame();
+		Assert.Equal(2, Nitro.count);
 		Assert.Equal(20, s.Mine.maxVelocity);
 		Assert.Equal(10, s.Mine.acceleration);
 		Player.Frame(60);
 		Assert.Equal(10, s.Mine.maxVelocity);
 		Assert.Equal(5, s.Mine.acceleration);
 		Assert.Empty(Object.FindObjectsOfType<Nitro>());
+		Assert.Equal(2, Nitro.count);
 	}
 
 	[Fact]

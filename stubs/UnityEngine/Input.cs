@@ -14,9 +14,12 @@ namespace UnityEngine
 		Mouse0, Mouse1, Mouse2
 	}
 
+	public enum TouchPhase { Began, Stationary }
+
 	public struct Touch
 	{
 		public Vector2 position;
+		public TouchPhase phase;
 	}
 
 	public static class Input
@@ -61,7 +64,7 @@ namespace UnityEngine
 			else held.Remove(key);
 		}
 
-		/// <summary>Stand-in only: the touches held from now on; none, no touch.</summary>
+		/// <summary>Stand-in only: the touches held from now on, begun in the next frame; none, no touch.</summary>
 		public static void SetTouches(params Vector2[] positions)
 		{
 			touchList = Array.ConvertAll(positions, p => new Touch { position = p });
@@ -78,6 +81,7 @@ namespace UnityEngine
 		{
 			before = now;
 			typedNow = "";
+			for (int i = 0; i < touchList.Length; i++) touchList[i].phase = TouchPhase.Stationary;
 		}
 
 		internal static void Clear()
