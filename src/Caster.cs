@@ -39,7 +39,7 @@ public class Caster : MonoBehaviour {
 		{
 			if(Magneto.count>0)
 			{
-				Magneto m=(selectCar.cars[CarSelection.carNumb].GetChild(0).gameObject.AddComponent("Magneto")as Magneto);
+				selectCar.cars[CarSelection.carNumb].GetChild(0).gameObject.AddComponent("Magneto");
 				Magneto.count--;
 			}
 			else TurnOff();
@@ -171,7 +171,7 @@ public class Caster : MonoBehaviour {
 		}
 		else
 		{
-			GameObject g=(GameObject)Instantiate(ability,selectCar.cars[CarSelection.carNumb].GetChild(0).position,ability.transform.rotation);
+			Instantiate(ability,selectCar.cars[CarSelection.carNumb].GetChild(0).position,ability.transform.rotation);
 		}
 
 		if (transform.GetComponent<CastMissionControler>()&&transform.GetComponent<CastMissionControler>().lvl==Constants.currentPlayingLevel)

@@ -21,7 +21,7 @@ public class ChangeQuickTipText : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-		txtQuickTip.text = quickTipsArray[index].ToString();
+		txtQuickTip.text = quickTipsArray[index];
 	}
 	
 	void OnEnable()
@@ -47,7 +47,7 @@ public class ChangeQuickTipText : MonoBehaviour {
 			index = 0;
 		}
 		
-		txtQuickTip.text = quickTipsArray[index].ToString();
+		txtQuickTip.text = quickTipsArray[index];
 	}
 	
 	void OnDisable()

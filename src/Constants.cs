@@ -150,10 +150,9 @@ public class Constants : MonoBehaviour
 
 		//setup player name randomly if no exists
 		string name= PlayerPrefs.GetString("players_name");
-		if ((name == null || name.Length == 0))
+		if (name == null || name.Length == 0)
 		{
 			System.Random rnd=new System.Random();
-			rnd.Next(0,arrayOfPlayersNames.Length-1);
 			PlayerPrefs.SetString("players_name",arrayOfPlayersNames[rnd.Next(0,arrayOfPlayersNames.Length)]);
 		}
 		

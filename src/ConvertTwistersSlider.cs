@@ -82,7 +82,7 @@ public class ConvertTwistersSlider : MonoBehaviour {
 		// gives a spacing of 1.55 and offsets -3.1, -1.55, 0, 1.55 and 3.1.
 		int n=Constants.numberOfTwisters;
 		pos=new List<Vector3>();
-		float div=6.2f/(float )n;
+		float div=6.2f/n;
 
 		for(int i=0;i<n+1;i++)
 		{
@@ -100,10 +100,8 @@ public class ConvertTwistersSlider : MonoBehaviour {
 		// Sorts a copy by distance to the handle, so the first item is the nearest stop.
 		positions.Sort((p1,p2)=>
 			{
-				Vector3 p1_1=p1;
-						Vector3 p2_1=p2;
-						return Vector3.Distance(p1_1,slider.position).CompareTo(Vector3.Distance(p2_1,slider.position));
-					});
+				return Vector3.Distance(p1,slider.position).CompareTo(Vector3.Distance(p2,slider.position));
+			});
 		
 
 		if(changePosition && positions.Count>0)
@@ -121,7 +119,7 @@ public class ConvertTwistersSlider : MonoBehaviour {
 		// Each index step trades one twister for 500 coins. For example, with 5 twisters and 100
 		// coins, index 2 shows 3 twisters and 1100 coins.
 		twisters=Constants.numberOfTwisters-index;
-		gold=(int)Constants.coins+index*500;
+		gold=Constants.coins+index*500;
 
 		if(changePosition)
 		{

@@ -69,10 +69,7 @@ public class DownloadAdds : MonoBehaviour {
 		// json[0] is the list of entries, and each one holds an "Add" object. ToString keeps the
 		// JSON quotes, so they are stripped before Convert.ToInt32, which throws on a non-numeric
 		// id.
-		string iden=json[0][0]["Add"]["id"].ToString();
-		string ident=iden.Replace("\"",string.Empty);
-		
-		com.id=System.Convert.ToInt32(ident);
+		com.id=System.Convert.ToInt32(json[0][0]["Add"]["id"].ToString().Replace("\"",string.Empty));
 		
 		com.name=json[0][0]["Add"]["title"].ToString().Replace("\"",string.Empty);
 		com.description=json[0][0]["Add"]["description"].ToString().Replace("\"",string.Empty);
@@ -93,18 +90,15 @@ public class DownloadAdds : MonoBehaviour {
 		// the template.
 		for(int i=1;i<json[0].Count;i++)
 		{
-			GameObject g= Instantiate(tmpObject,tmpObject.transform.position+Vector3.right*(float)(i)*4,tmpObject.transform.rotation) as GameObject;
+			GameObject g= Instantiate(tmpObject,tmpObject.transform.position+Vector3.right*i*4,tmpObject.transform.rotation) as GameObject;
 			g.transform.parent=tmpObject.transform.parent;
 			com=g.GetComponent<Commercial>();
 		
 			
-		string id=json[0][i]["Add"]["id"].ToString();
-				string ide=id.Replace("\"",string.Empty);
+			com.id=System.Convert.ToInt32(json[0][i]["Add"]["id"].ToString().Replace("\"",string.Empty));
 			
-			com.id=System.Convert.ToInt32(ide);
-			
-			com.name=json[0][i]["Add"]["title"].ToString().Replace("\"",string.Empty).ToString();
-			com.description=json[0][i]["Add"]["description"].ToString().Replace("\"",string.Empty).ToString();
+			com.name=json[0][i]["Add"]["title"].ToString().Replace("\"",string.Empty);
+			com.description=json[0][i]["Add"]["description"].ToString().Replace("\"",string.Empty);
 			com.description=com.description.Replace("\\u2019","'");
 		
 			com.imageURL=mainURL+json[0][i]["Add"]["thumb"].ToString().Replace("\"",string.Empty);
@@ -124,18 +118,15 @@ public class DownloadAdds : MonoBehaviour {
 		// so the list ends up holding twice the entry count.
 		for(int i=0;i<json[0].Count;i++)
 		{
-			GameObject g= Instantiate(tmpObject,tmpObject.transform.position+Vector3.right*(float)(i-json[0].Count)*4,tmpObject.transform.rotation) as GameObject;
+			GameObject g= Instantiate(tmpObject,tmpObject.transform.position+Vector3.right*(i-json[0].Count)*4,tmpObject.transform.rotation) as GameObject;
 			g.transform.parent=tmpObject.transform.parent;
 			com=g.GetComponent<Commercial>();
 			
 			
-			string id=json[0][i]["Add"]["id"].ToString();
-			string ide=id.Replace("\"",string.Empty);
+			com.id=System.Convert.ToInt32(json[0][i]["Add"]["id"].ToString().Replace("\"",string.Empty));
 			
-			com.id=System.Convert.ToInt32(ide);
-			
-			com.name=json[0][i]["Add"]["title"].ToString().Replace("\"",string.Empty).ToString();
-			com.description=json[0][i]["Add"]["description"].ToString().Replace("\"",string.Empty).ToString();
+			com.name=json[0][i]["Add"]["title"].ToString().Replace("\"",string.Empty);
+			com.description=json[0][i]["Add"]["description"].ToString().Replace("\"",string.Empty);
 			com.description=com.description.Replace("\\u2019","'");
 			
 			com.imageURL=mainURL+json[0][i]["Add"]["thumb"].ToString().Replace("\"",string.Empty);

@@ -142,21 +142,21 @@ public class LevelSelection : MonoBehaviour {
 		txtCoinsPicked.text = lo.coinsPicked.ToString() + "/80";
 		
 		//set missions
-		txtMission1.text = lo.mission1.ToString();
+		txtMission1.text = lo.mission1;
 		
 		// Child TextMesh objects repeat the text, so they have to be kept equal to the parent.
-		txtMission1Child.text = lo.mission1.ToString();
+		txtMission1Child.text = lo.mission1;
 		
-		txtMission2.text = lo.mission2.ToString();
+		txtMission2.text = lo.mission2;
 		
-		txtMission2Child.text = lo.mission2.ToString();
+		txtMission2Child.text = lo.mission2;
 		
-		txtTitle.text = lo.levelTitle.ToString().ToUpper();
+		txtTitle.text = lo.levelTitle.ToUpper();
 		
 		TextMesh[] titleChildren = txtTitle.GetComponentsInChildren<TextMesh>();
 		foreach(TextMesh t in titleChildren)
 		{			
-			t.text = lo.levelTitle.ToString().ToUpper();
+			t.text = lo.levelTitle.ToUpper();
 		}
 		
 		TextMesh[] brChildren = txtBestRank.GetComponentsInChildren<TextMesh>();

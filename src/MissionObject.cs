@@ -94,7 +94,7 @@ public class MissionObject : MonoBehaviour {
 			return 0;
 		} else{
 			// Partial fill, e.g. progress 3 of 10 gives 0.3.
-			return (float)progress/(float)maxprogress;
+			return (float)progress/maxprogress;
 		}
 	}
 }

@@ -76,7 +76,7 @@ public class RotatePoints : MonoBehaviour
 				// Vector3.Angle is unsigned (0..180), so only the size of each frame's turn is
 				// added. The direction comes from the sign of angularVelocity.
 				zRot += Vector3.Angle(lastForward, car.transform.right);
-				if (zRot > (float)numberOfDegrees)
+				if (zRot > numberOfDegrees)
 				{
 					zRot -= numberOfDegrees;
 					tmpBackFlip++;
@@ -106,7 +106,7 @@ public class RotatePoints : MonoBehaviour
 			else if (car.rigidbody2D.angularVelocity < -0.5f && !goingRight)
 			{
 				zRot += Vector3.Angle(lastForward, car.transform.right);
-				if (zRot > (float)numberOfDegrees)
+				if (zRot > numberOfDegrees)
 				{
 					zRot -= numberOfDegrees;
 					tmpRightFlip++;

@@ -19,7 +19,7 @@ public class RotationParticle : MonoBehaviour
 	{
 		if (isActive)
 		{
-			GameObject tmp = Object.Instantiate(particleAward, base.transform.position, base.transform.rotation) as GameObject;
+			Instantiate(particleAward, transform.position, transform.rotation);
 		}
 	}
 }

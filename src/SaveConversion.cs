@@ -16,7 +16,7 @@ public class SaveConversion : MonoBehaviour
 
 	private void OnEnable()
 	{
-		base.gameObject.renderer.enabled = true;
+		gameObject.renderer.enabled = true;
 		btnPressed.renderer.enabled = false;
 	}
 
@@ -30,7 +30,7 @@ public class SaveConversion : MonoBehaviour
 		// the new balance.
 		Constants.numberOfTwisters = slider.twisters;
 		Constants.coins = slider.gold;
-		base.gameObject.renderer.enabled = false;
+		gameObject.renderer.enabled = false;
 		btnPressed.renderer.enabled = true;
 		SetButtonsOnCarSelectScreen();
 		SecurePlayerPrefs.SetInt("coins", Constants.coins);
@@ -45,7 +45,7 @@ public class SaveConversion : MonoBehaviour
 
 	private void OnMouseUp()
 	{
-		base.gameObject.renderer.enabled = true;
+		gameObject.renderer.enabled = true;
 		btnPressed.renderer.enabled = false;
 	}
 

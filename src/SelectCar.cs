@@ -35,7 +35,7 @@ public class SelectCar : MonoBehaviour
 		{
 			for (int j = 0; j < cars[i].GetChild(0).childCount; j++)
 			{
-				if ((bool)cars[i].GetChild(0).GetChild(j).GetComponent<Rigidbody2D>())
+				if (cars[i].GetChild(0).GetChild(j).GetComponent<Rigidbody2D>())
 				{
 					cars[i].GetChild(0).GetChild(j).GetComponent<Rigidbody2D>().isKinematic = true;
 				}
@@ -85,7 +85,7 @@ public class SelectCar : MonoBehaviour
 			cars[i].GetChild(0).rigidbody2D.isKinematic = false;
 			for (int j = 0; j < cars[i].GetChild(0).childCount; j++)
 			{
-				if ((bool)cars[i].GetChild(0).GetChild(j).GetComponent<Rigidbody2D>())
+				if (cars[i].GetChild(0).GetChild(j).GetComponent<Rigidbody2D>())
 				{
 					cars[i].GetChild(0).GetChild(j).GetComponent<Rigidbody2D>().isKinematic = false;
 				}

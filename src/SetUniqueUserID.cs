@@ -9,15 +9,14 @@ public class SetUniqueUserID : MonoBehaviour
 		// An ID is only made when none is stored, so it persists across launches.
 		if (storedId == string.Empty || storedId == null)
 		{
-			Guid guid = Guid.NewGuid();
 			// Hyphens become '0', and the first 20 of the 36 GUID characters are kept.
-			char[] chars = guid.ToString().Replace('-', '0').ToCharArray();
+			char[] chars = Guid.NewGuid().ToString().Replace('-', '0').ToCharArray();
 			string uniqueId = string.Empty;
 			for (int i = 0; i < 20; i++)
 			{
 				uniqueId += chars[i];
 			}
-			Debug.Log("B:" + uniqueId.ToString());
+			Debug.Log("B:" + uniqueId);
 			PlayerPrefs.SetString("unique_id", uniqueId);
 		}
 	}

@@ -14,7 +14,7 @@ public class SettingsScreen : MonoBehaviour
 
 	private void OnEnable()
 	{
-		base.gameObject.renderer.enabled = true;
+		gameObject.renderer.enabled = true;
 		btnResetPressed.renderer.enabled = false;
 	}
 
@@ -32,7 +32,7 @@ public class SettingsScreen : MonoBehaviour
 	private void OnMouseDown()
 	{
 		audio.Play();
-		base.gameObject.renderer.enabled = false;
+		gameObject.renderer.enabled = false;
 		btnResetPressed.renderer.enabled = true;
 		questionContainer.SetActive(true);
 		// Both text meshes get the same string so they stay in step.
@@ -42,7 +42,7 @@ public class SettingsScreen : MonoBehaviour
 
 	private void OnMouseUp()
 	{
-		base.gameObject.renderer.enabled = true;
+		gameObject.renderer.enabled = true;
 		btnResetPressed.renderer.enabled = false;
 	}
 }
