@@ -106,14 +106,14 @@ public class ButtonYesLoginToFacebook : MonoBehaviour {
 				
 				for (int i = 1; i < howMuchFriendsIsInLeaderBoard; i++)
 				{					
-					GameObject tmpGameObject2 = Instantiate(tmpGameObject, tmpGameObject.transform.position + Vector3.down*i*0.8f, tmpGameObject.transform.rotation) as GameObject;			
-					tmpGameObject2.transform.parent = tmpGameObject.transform.parent;
+					GameObject friendRow = Instantiate(tmpGameObject, tmpGameObject.transform.position + Vector3.down*i*0.8f, tmpGameObject.transform.rotation) as GameObject;			
+					friendRow.transform.parent = tmpGameObject.transform.parent;
 				
-					tmpUserComponent = tmpGameObject2.GetComponent<Users>();
+					tmpUserComponent = friendRow.GetComponent<Users>();
 					tmpUserComponent.username = data[i]["user"]["name"].ToString().Replace("\"", string.Empty);
 					tmpUserComponent.score = System.Convert.ToInt32(data[i]["score"].ToString().Replace("\"", string.Empty));
 					tmpUserComponent.position = (i+1);
-					tmpGameObject2.SetActive(true);
+					friendRow.SetActive(true);
 				}
 			}
 		}

@@ -51,13 +51,11 @@ public class LevelObject : MonoBehaviour
 		
 		numberOfStars = PlayerPrefs.GetInt("numberOfStars" + levelObjectID.ToString());
 		
-		int extracted;
-		
-		extracted = PlayerPrefs.GetInt("isLevelUnlocked" + levelObjectID.ToString());
+		int storedUnlock = PlayerPrefs.GetInt("isLevelUnlocked" + levelObjectID.ToString());
 		
 		
 		// Any nonzero stored value counts as unlocked; only 0 or a missing key means locked.
-		if(extracted == 0)
+		if(storedUnlock == 0)
 		{
 			isLevelUnlocked = false;
 		}
@@ -66,12 +64,10 @@ public class LevelObject : MonoBehaviour
 			isLevelUnlocked = true;
 		}
 
-		int extracted1;
-
-		extracted1 = PlayerPrefs.GetInt("isMissionOneDone" + levelObjectID.ToString());
+		int storedMissionOne = PlayerPrefs.GetInt("isMissionOneDone" + levelObjectID.ToString());
 		
 		
-		if(extracted1 == 0)
+		if(storedMissionOne == 0)
 		{
 			isMissionOneCompleted = false;
 		}
@@ -80,12 +76,10 @@ public class LevelObject : MonoBehaviour
 			isMissionOneCompleted = true;
 		}
 
-		int extracted2;
-		
-		extracted2 = PlayerPrefs.GetInt("isMissionTwoDone" + levelObjectID.ToString());
+		int storedMissionTwo = PlayerPrefs.GetInt("isMissionTwoDone" + levelObjectID.ToString());
 		
 		
-		if(extracted2 == 0)
+		if(storedMissionTwo == 0)
 		{
 			isMissionTwoCompleted = false;
 		}

@@ -3,7 +3,7 @@ using UnityEngine;
 public class MotorEngine : MonoBehaviour {
 
 	
-	private AudioSource ass;
+	private AudioSource engineSound;
 	
 	public float pitch = 2.0F;
 	
@@ -11,22 +11,22 @@ public class MotorEngine : MonoBehaviour {
 	
 	void OnEnable()
 	{
-		ass = transform.GetComponent<AudioSource>();
+		engineSound = transform.GetComponent<AudioSource>();
 	}
 
 	void Update()
 	{
 		// Only the player's car drives the engine sound; AI cars stay silent.
 		if(!transform.GetChild(0).GetComponent<Car>().isAi){
-			if (ass.isPlaying)
+			if (engineSound.isPlaying)
 			{
 				
 				// Pitch runs from 1 at rest to 2 at maxVelocity, e.g. half speed gives 1.5.
-				ass.pitch = 1.0f + Mathf.Abs( transform.GetChild(0).GetComponent<Car>().velocity ) / transform.GetChild(0).GetComponent<Car>().maxVelocity;
+				engineSound.pitch = 1.0f + Mathf.Abs( transform.GetChild(0).GetComponent<Car>().velocity ) / transform.GetChild(0).GetComponent<Car>().maxVelocity;
 
 			}else
 			{
-				ass.Play();
+				engineSound.Play();
 			}
 		}
 	}

@@ -15,13 +15,13 @@ public class MyImage : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Shows only the image at index imd; an index outside the array throws after all are hidden.
+	/// Shows only the image at this index; an index outside the array throws after all are hidden.
 	/// </summary>
-	void Set(int imd)
+	void Set(int index)
 	{
 		for(int i = 0; i< array.Length; i++){
 			array[i].SetActive(false);
 		}
-		array[imd].SetActive(true);
+		array[index].SetActive(true);
 	}
 }

@@ -85,20 +85,20 @@ public class RotatePoints : MonoBehaviour
 						// Flip n pays (n(n-1)/2 + 1) * 5 coins: flip 1 pays 5, flip 2 pays 10,
 						// flip 3 pays 20, flip 4 pays 35.
 						Constants.coins += (tmpBackFlip * (tmpBackFlip - 1) / 2 + 1) * 5;
-						GameObject tmp = Object.Instantiate(particleObject[tmpBackFlip - 1], new Vector3(car.transform.position.x, car.transform.position.y, -30f), car.transform.rotation) as GameObject;
-						tmp.transform.parent = cam.transform;
-						tmp.SetActive(true);
-						Object.Destroy(tmp, 1f);
+						GameObject effect = Object.Instantiate(particleObject[tmpBackFlip - 1], new Vector3(car.transform.position.x, car.transform.position.y, -30f), car.transform.rotation) as GameObject;
+						effect.transform.parent = cam.transform;
+						effect.SetActive(true);
+						Object.Destroy(effect, 1f);
 					}
 					else
 					{
 						// Past the last particle effect, each further flip pays the amount for
 						// flip number particleObject.Length and reuses the last effect.
 						Constants.coins += (particleObject.Length * (particleObject.Length - 1) / 2 + 1) * 5;
-						GameObject tmp = Object.Instantiate(particleObject[particleObject.Length - 1], new Vector3(car.transform.position.x, car.transform.position.y, -30f), particleObject[particleObject.Length - 1].transform.rotation) as GameObject;
-						tmp.transform.parent = cam.transform;
-						tmp.SetActive(true);
-						Object.Destroy(tmp, 1f);
+						GameObject effect = Object.Instantiate(particleObject[particleObject.Length - 1], new Vector3(car.transform.position.x, car.transform.position.y, -30f), particleObject[particleObject.Length - 1].transform.rotation) as GameObject;
+						effect.transform.parent = cam.transform;
+						effect.SetActive(true);
+						Object.Destroy(effect, 1f);
 					}
 				}
 				goingRight = true;
@@ -113,18 +113,18 @@ public class RotatePoints : MonoBehaviour
 					if (tmpRightFlip - 1 < particleObject.Length)
 					{
 						Constants.coins += (tmpRightFlip * (tmpRightFlip - 1) / 2 + 1) * 5;
-						GameObject tmp2 = Object.Instantiate(particleObject[tmpRightFlip - 1], new Vector3(car.transform.position.x, car.transform.position.y, -30f), particleObject[tmpRightFlip - 1].transform.rotation) as GameObject;
-						tmp2.transform.parent = cam.transform;
-						tmp2.SetActive(true);
-						Object.Destroy(tmp2, 1f);
+						GameObject effect = Object.Instantiate(particleObject[tmpRightFlip - 1], new Vector3(car.transform.position.x, car.transform.position.y, -30f), particleObject[tmpRightFlip - 1].transform.rotation) as GameObject;
+						effect.transform.parent = cam.transform;
+						effect.SetActive(true);
+						Object.Destroy(effect, 1f);
 					}
 					else
 					{
 						Constants.coins += (particleObject.Length * (particleObject.Length - 1) / 2 + 1) * 5;
-						GameObject tmp2 = Object.Instantiate(particleObject[particleObject.Length - 1], new Vector3(car.transform.position.x, car.transform.position.y, -30f), particleObject[particleObject.Length - 1].transform.rotation) as GameObject;
-						tmp2.transform.parent = cam.transform;
-						tmp2.SetActive(true);
-						Object.Destroy(tmp2, 1f);
+						GameObject effect = Object.Instantiate(particleObject[particleObject.Length - 1], new Vector3(car.transform.position.x, car.transform.position.y, -30f), particleObject[particleObject.Length - 1].transform.rotation) as GameObject;
+						effect.transform.parent = cam.transform;
+						effect.SetActive(true);
+						Object.Destroy(effect, 1f);
 					}
 				}
 				goingLeft = true;
@@ -190,15 +190,15 @@ public class RotatePoints : MonoBehaviour
 			PlayerPrefs.SetInt("nitroNumb", Nitro.count);
 			break;
 		}
-		GameObject tmp = Object.Instantiate(prizeEffects[prizeType], new Vector3(car.transform.position.x, car.transform.position.y, -30f), particleObject[particleObject.Length - 1].transform.rotation) as GameObject;
-		tmp.transform.parent = cam.transform;
-		tmp.SetActive(true);
-		Object.Destroy(tmp, 1f);
+		GameObject effect = Object.Instantiate(prizeEffects[prizeType], new Vector3(car.transform.position.x, car.transform.position.y, -30f), particleObject[particleObject.Length - 1].transform.rotation) as GameObject;
+		effect.transform.parent = cam.transform;
+		effect.SetActive(true);
+		Object.Destroy(effect, 1f);
 		// Every Caster under the root re-runs OnEnable after the power-up count changes.
-		Caster[] componentsInChildren = transform.root.GetComponentsInChildren<Caster>();
-		for (int i = 0; i < componentsInChildren.Length; i++)
+		Caster[] casters = transform.root.GetComponentsInChildren<Caster>();
+		for (int i = 0; i < casters.Length; i++)
 		{
-			componentsInChildren[i].OnEnable();
+			casters[i].OnEnable();
 		}
 		prized = true;
 	}

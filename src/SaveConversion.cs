@@ -51,15 +51,15 @@ public class SaveConversion : MonoBehaviour
 
 	private void SetButtonsOnCarSelectScreen()
 	{
-		Upgrade[] componentsInChildren = containerOfUpgrades.GetComponentsInChildren<Upgrade>();
-		for (int i = 0; i < componentsInChildren.Length; i++)
+		Upgrade[] upgrades = containerOfUpgrades.GetComponentsInChildren<Upgrade>();
+		for (int i = 0; i < upgrades.Length; i++)
 		{
-			componentsInChildren[i].CheckState();
+			upgrades[i].CheckState();
 		}
-		PuBuyButton[] componentsInChildren2 = powerupsProperties.GetComponentsInChildren<PuBuyButton>();
-		for (int i = 0; i < componentsInChildren2.Length; i++)
+		PuBuyButton[] buyButtons = powerupsProperties.GetComponentsInChildren<PuBuyButton>();
+		for (int i = 0; i < buyButtons.Length; i++)
 		{
-			componentsInChildren2[i].CheckMoneyState();
+			buyButtons[i].CheckMoneyState();
 		}
 	}
 }

@@ -54,13 +54,13 @@ public class Score : MonoBehaviour
 	/// </summary>
 	private GameObject[] FindAllCarsInLayer(int layer)
 	{
-		GameObject[] array = Object.FindObjectsOfType(typeof(GameObject)) as GameObject[];
+		GameObject[] allObjects = Object.FindObjectsOfType(typeof(GameObject)) as GameObject[];
 		List<GameObject> list = new List<GameObject>();
-		for (int i = 0; i < array.Length; i++)
+		for (int i = 0; i < allObjects.Length; i++)
 		{
-			if (array[i].layer == layer && array[i].name == "car_body")
+			if (allObjects[i].layer == layer && allObjects[i].name == "car_body")
 			{
-				list.Add(array[i]);
+				list.Add(allObjects[i]);
 			}
 		}
 		if (list.Count == 0)

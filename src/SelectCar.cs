@@ -102,13 +102,12 @@ public class SelectCar : MonoBehaviour
 		cars[CarSelection.carNumb].GetChild(0).GetComponent<Car>().isAi = false;
 		left.ctrl = cars[CarSelection.carNumb].GetChild(0).GetComponent<Car>();
 		right.ctrl = cars[CarSelection.carNumb].GetChild(0).GetComponent<Car>();
-		MiniMap[] allComponentsInChildren = playerPin.parent.GetAllComponentsInChildren<MiniMap>();
-		foreach (MiniMap miniMap in allComponentsInChildren)
+		foreach (MiniMap pin in playerPin.parent.GetAllComponentsInChildren<MiniMap>())
 		{
 			// playerPin already tracks this car, so its other minimap pin is hidden.
-			if (miniMap.car == cars[CarSelection.carNumb].GetChild(0).GetComponent<Car>() && miniMap != playerPin.GetComponent<MiniMap>())
+			if (pin.car == cars[CarSelection.carNumb].GetChild(0).GetComponent<Car>() && pin != playerPin.GetComponent<MiniMap>())
 			{
-				miniMap.gameObject.SetActive(false);
+				pin.gameObject.SetActive(false);
 				break;
 			}
 		}
@@ -119,21 +118,21 @@ public class SelectCar : MonoBehaviour
 		cars[CarSelection.carNumb].GetChild(0).GetComponent<Car>().SetControl(clicked: false, leftOrRight: true);
 		// Four distinct cars other than the player's are deactivated. There must be at least four
 		// such active cars, or the search loop never ends.
-		int num = Random.Range(0, cars.Length);
+		int randomCar = Random.Range(0, cars.Length);
 		for (int j = 0; j < 4; j++)
 		{
-			for (; !cars[num].gameObject.activeSelf || num == CarSelection.carNumb; num = Random.Range(0, cars.Length))
+			while (!cars[randomCar].gameObject.activeSelf || randomCar == CarSelection.carNumb)
 			{
+				randomCar = Random.Range(0, cars.Length);
 			}
-			cars[num].gameObject.SetActive(false);
+			cars[randomCar].gameObject.SetActive(false);
 		}
 		// Hides minimap pins whose car was just deactivated.
-		MiniMap[] allComponentsInChildren2 = playerPin.parent.GetAllComponentsInChildren<MiniMap>();
-		foreach (MiniMap miniMap2 in allComponentsInChildren2)
+		foreach (MiniMap pin in playerPin.parent.GetAllComponentsInChildren<MiniMap>())
 		{
-			if (!miniMap2.car.transform.parent.gameObject.activeSelf)
+			if (!pin.car.transform.parent.gameObject.activeSelf)
 			{
-				miniMap2.gameObject.SetActive(false);
+				pin.gameObject.SetActive(false);
 			}
 		}
 	}
